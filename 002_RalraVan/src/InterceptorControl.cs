@@ -54,9 +54,10 @@ namespace RalraVan
 
         internal static bool GetInterceptorStatus()
         {
-            // The check looks for a value named "Default". If either part is absent, both
-            // registrations are removed, so a partial setup is never left in place.
-            if (clsidReg.GetValueNames().Contains("Default") && interceptorReg.GetValueNames().Contains(GUID))
+            // The check looks for the CLSID key's default value, named "", which StartInterceptor
+            // writes. If either part is absent, both registrations are removed, so a partial setup
+            // is never left in place.
+            if (clsidReg.GetValueNames().Contains("") && interceptorReg.GetValueNames().Contains(GUID))
             {
                 return true;
             }

@@ -606,7 +606,11 @@ namespace RalraVan
                         j++;
                     }
                     InterceptorControl.SaveFiltersToReg(contactInputRule, messageInputRule);
+                    // Application.Exit raises Closing, so the handler is taken off first and the
+                    // close is not cancelled below.
+                    this.Closing -= new CancelEventHandler(this.SMSFilter_Closing);
                     Application.Exit();
+                    return;
                 }
             }
             else
@@ -614,7 +618,8 @@ namespace RalraVan
                 _senseListMain.ShowParent();
             }
 
-            // When reached from Closing, the close is cancelled and the form is shown again.
+            // When reached from Closing and the exit was not confirmed, the close is cancelled and
+            // the form is shown again.
             if (minimizeApp)
             {
                 (e as CancelEventArgs).Cancel = true;
@@ -693,6 +698,7 @@ namespace RalraVan
                     }
                     else
                     {
+                        this.Closing -= new CancelEventHandler(this.SMSFilter_Closing);
                         Application.Exit();
                     }
                 }
