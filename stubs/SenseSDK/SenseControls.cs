@@ -24,7 +24,16 @@ namespace StedySoft.SenseSDK
 
     public class SenseButtonControl : Button { }
 
-    public class ITranslucentForm : Form { }
+    /// <summary>
+    /// A full-screen panel over the main window, placed where its Location says.
+    /// </summary>
+    public class ITranslucentForm : Form
+    {
+        public ITranslucentForm()
+        {
+            StartPosition = FormStartPosition.Manual;
+        }
+    }
 
     public static class SenseColors
     {
