@@ -5,7 +5,10 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
 using System.Windows.Forms;
+using Timer = System.Windows.Forms.Timer;
 using Microsoft.Win32;
 using StedySoft.SenseSDK;
 using Xunit;
@@ -21,8 +24,9 @@ namespace RalraVan
         internal static readonly string Folder = Win32.location;
         private static Queue<Action<Form>> steps = new Queue<Action<Form>>();
         private static HashSet<Form> answered = new HashSet<Form>();
+        private static int unexpected;
+        [ThreadStatic]
         private static Timer timer;
-        private static System.Threading.Thread timerThread;
 
         static Phone()
         {
@@ -42,6 +46,7 @@ namespace RalraVan
             }
             InterceptorControl.ClearInterceptor();
             steps.Clear();
+            unexpected = 0;
         }
 
         internal static string Run(string program, string arguments)
@@ -81,27 +86,57 @@ namespace RalraVan
         }
 
         /// <summary>
-        /// The next modal window that opens is handed to step.
+        /// The next modal window that opens is handed to step. A window that opens with no step
+        /// waiting is cancelled and counted, so that no test waits for a person.
         /// </summary>
         internal static void Then(Action<Form> step)
         {
-            if (timerThread != System.Threading.Thread.CurrentThread)
-            {
-                timerThread = System.Threading.Thread.CurrentThread;
-                timer = new Timer();
-                timer.Interval = 50;
-                timer.Tick += delegate
-                {
-                    Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && !answered.Contains(f));
-                    if (top == null || steps.Count == 0)
-                        return;
-                    answered.Add(top);
-                    Action<Form> next = steps.Dequeue();
-                    top.BeginInvoke((Action)(() => next(top)));
-                };
-                timer.Start();
-            }
+            Watch();
             steps.Enqueue(step);
+        }
+
+        private static void Watch()
+        {
+            if (timer != null)
+                return;
+            timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && !answered.Contains(f));
+                if (top == null)
+                    return;
+                answered.Add(top);
+                if (steps.Count == 0)
+                {
+                    unexpected++;
+                    top.DialogResult = DialogResult.Cancel;
+                    return;
+                }
+                Action<Form> next = steps.Dequeue();
+                top.BeginInvoke((Action)(() => next(top)));
+            };
+            timer.Start();
+        }
+
+        /// <summary>
+        /// Runs a test that ends the program on a thread of its own, so that the end of its message
+        /// loop does not reach the next test.
+        /// </summary>
+        internal static void OnItsOwnThread(Action test)
+        {
+            ExceptionDispatchInfo failed = null;
+            Thread thread = new Thread(() =>
+            {
+                try { test(); }
+                catch (Exception e) { failed = ExceptionDispatchInfo.Capture(e); }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            thread.Join();
+            Application.DoEvents();
+            if (failed != null)
+                failed.Throw();
         }
 
         internal static void Answer(params string[] buttons)
@@ -113,6 +148,7 @@ namespace RalraVan
         internal static void AllAnswered()
         {
             Assert.Empty(steps);
+            Assert.Equal(0, unexpected);
         }
 
         internal static IEnumerable<Control> All(Control parent)
@@ -140,6 +176,7 @@ namespace RalraVan
         /// </summary>
         internal static SMSFilter Open(string password = null, bool readMode = false)
         {
+            Watch();
             SMSFilter form = new SMSFilter(readMode);
             form.Show();
             if (password != null)

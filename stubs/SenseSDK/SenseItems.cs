@@ -59,10 +59,18 @@ namespace StedySoft.SenseSDK
             if (control == null)
             {
                 control = Create();
-                control.Enter += delegate { if (List != null) List.FocusedItem = this; };
+                control.GotFocus += Focused;
+                foreach (Control part in control.Controls)
+                    part.GotFocus += Focused;
             }
             Sync();
             return control;
+        }
+
+        private void Focused(object sender, EventArgs e)
+        {
+            if (List != null)
+                List.FocusedItem = this;
         }
 
         protected abstract Control Create();
