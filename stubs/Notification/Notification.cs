@@ -26,7 +26,8 @@ static class Notification
         bubble.Controls.Add(message);
         if (args.Length > 2)
         {
-            string program = args[2];
+            // The phone's path is written with backslashes.
+            string program = args[2].Replace('\\', Path.DirectorySeparatorChar);
             Button open = new Button();
             open.Text = "Open";
             open.SetBounds(5, 40, 80, 25);
