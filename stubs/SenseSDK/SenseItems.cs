@@ -109,16 +109,15 @@ namespace StedySoft.SenseSDK
         }
     }
 
-    public class SensePanelItem : SenseListItem
+    /// <summary>
+    /// An item that shows a primary and a secondary text, one under the other.
+    /// </summary>
+    public abstract class SenseTextItem : SenseListItem
     {
-        public delegate void ClickEventHandler(object Sender);
-        public event ClickEventHandler OnClick;
         private string primaryText = string.Empty;
         private string secondaryText = string.Empty;
 
-        public SensePanelItem(string name) : base(name) { }
-
-        public object Tag { get; set; }
+        protected SenseTextItem(string name) : base(name) { }
 
         public string PrimaryText
         {
@@ -132,12 +131,22 @@ namespace StedySoft.SenseSDK
             set { secondaryText = value; Sync(); }
         }
 
-        protected override Control Create() { return TapButton(); }
-
         protected override void Update()
         {
             control.Text = PrimaryText + "\n" + SecondaryText;
         }
+    }
+
+    public class SensePanelItem : SenseTextItem
+    {
+        public delegate void ClickEventHandler(object Sender);
+        public event ClickEventHandler OnClick;
+
+        public SensePanelItem(string name) : base(name) { }
+
+        public object Tag { get; set; }
+
+        protected override Control Create() { return TapButton(); }
 
         internal override void Tapped()
         {
@@ -196,28 +205,14 @@ namespace StedySoft.SenseSDK
     /// <summary>
     /// OnStatusChanged is raised when the user toggles the item, not when code sets Status.
     /// </summary>
-    public class SensePanelCheckboxItem : SenseListItem
+    public class SensePanelCheckboxItem : SenseTextItem
     {
         public delegate void StatusEventHandler(object Sender, ItemStatus Status);
         public event StatusEventHandler OnStatusChanged;
-        private string primaryText = string.Empty;
-        private string secondaryText = string.Empty;
         private ItemStatus status = ItemStatus.Off;
         private bool syncing;
 
         public SensePanelCheckboxItem(string name) : base(name) { }
-
-        public string PrimaryText
-        {
-            get { return primaryText; }
-            set { primaryText = value; Sync(); }
-        }
-
-        public string SecondaryText
-        {
-            get { return secondaryText; }
-            set { secondaryText = value; Sync(); }
-        }
 
         public ItemStatus Status
         {
@@ -242,7 +237,7 @@ namespace StedySoft.SenseSDK
         protected override void Update()
         {
             syncing = true;
-            control.Text = PrimaryText + "\n" + SecondaryText;
+            base.Update();
             ((CheckBox)control).Checked = status == ItemStatus.On;
             syncing = false;
         }
