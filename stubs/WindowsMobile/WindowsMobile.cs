@@ -11,7 +11,7 @@ namespace Microsoft.WindowsCE.Forms
 {
     /// <summary>
     /// The one on-screen keyboard: Enabled is shared by every instance, and EnabledChanged is
-    /// raised on each.
+    /// raised on each. F2 stands for the phone's keyboard button and opens or closes it.
     /// </summary>
     public class InputPanel : Component
     {
@@ -21,7 +21,20 @@ namespace Microsoft.WindowsCE.Forms
 
         public InputPanel()
         {
+            if (panels.Count == 0)
+                Application.AddMessageFilter(new KeyboardButton());
             panels.Add(this);
+        }
+
+        private class KeyboardButton : IMessageFilter
+        {
+            public bool PreFilterMessage(ref Message m)
+            {
+                if (m.Msg != 0x100 || (Keys)m.WParam.ToInt32() != Keys.F2 || panels.Count == 0)
+                    return false;
+                panels[0].Enabled = !enabled;
+                return true;
+            }
         }
 
         public InputPanel(IContainer container) : this()
