@@ -25,11 +25,6 @@ namespace RalraVan
             DBOPS.SensePasswordDB.InsertPassword();
         }
 
-        private static T Item<T>(SMSFilter form, string field)
-        {
-            return Phone.Field<T>(form, field);
-        }
-
         private static void Menu(SMSFilter form, string field)
         {
             Phone.Field<MenuItem>(form, field).PerformClick();
@@ -37,13 +32,13 @@ namespace RalraVan
 
         private static void AddRule(SMSFilter form, string rule)
         {
-            Item<SensePanelTextboxItem>(form, "_senseAddFilter").Text = rule;
+            Phone.Field<SensePanelTextboxItem>(form, "_senseAddFilter").Text = rule;
             Phone.Tap(form, "_senseBttnAddFilter");
         }
 
         private static SenseListItem Rule(SMSFilter form, string panel, string rule)
         {
-            return Item<SensePanelMoreItem>(form, panel).Children.Cast<SenseListItem>().Single(i => i.Name == rule);
+            return Phone.Field<SensePanelMoreItem>(form, panel).Children.Cast<SenseListItem>().Single(i => i.Name == rule);
         }
 
         /// <summary>
@@ -54,7 +49,7 @@ namespace RalraVan
             if (!Phone.Shown(form).Contains("senseContactsDD"))
                 Phone.Tap(form, "_senseViewPanel");
             Phone.Tap(form, "_senseContactsDD", entry);
-            SensePanelMoreItem list = Item<SensePanelMoreItem>(form, "_senseViewSMSList");
+            SensePanelMoreItem list = Phone.Field<SensePanelMoreItem>(form, "_senseViewSMSList");
             Phone.Tap(form, list);
             return list;
         }
@@ -66,7 +61,7 @@ namespace RalraVan
             using (SMSFilter form = Phone.Open())
             {
                 Phone.LogIn(form, "one", "two");
-                Assert.Equal("", Item<SensePanelTextboxItem>(form, "_sensePassword").Text + Item<SensePanelTextboxItem>(form, "_senseConfirm").Text);
+                Assert.Equal("", Phone.Field<SensePanelTextboxItem>(form, "_sensePassword").Text + Phone.Field<SensePanelTextboxItem>(form, "_senseConfirm").Text);
                 Assert.Empty(Phone.Table("Pass"));
 
                 Phone.LogIn(form, "secret");
@@ -84,7 +79,7 @@ namespace RalraVan
             {
                 Phone.Answer("Retry");
                 Phone.LogIn(form, "wrong");
-                Assert.Equal("", Item<SensePanelTextboxItem>(form, "_sensePassword").Text);
+                Assert.Equal("", Phone.Field<SensePanelTextboxItem>(form, "_sensePassword").Text);
                 Assert.Equal(new[] { "sensePassword", "sensePassOK", "senseChangePass" }, Phone.Shown(form));
 
                 Phone.LogIn(form, "secret");
@@ -143,7 +138,7 @@ namespace RalraVan
                 AddRule(form, "  ");
                 Assert.Equal(new[] { "Ann Lee|" }, Phone.Filters());
 
-                Item<OpenFileDialog>(form, "loadFileDia").FileName = file;
+                Phone.Field<OpenFileDialog>(form, "loadFileDia").FileName = file;
                 Phone.Answer("Open");
                 Phone.Tap(form, "_senseBttnLoadFile");
                 Phone.Then(book => { Phone.All(book).OfType<ComboBox>().Single().Text = "Eve Ray"; Phone.Press(book, "OK"); });
@@ -253,7 +248,7 @@ namespace RalraVan
             using (SMSFilter form = Phone.Open("pw"))
             {
                 Phone.Tap(form, "_senseViewPanel");
-                SensePanelItem item = Item<SensePanelMoreItem>(form, "_senseViewPanel").Children.OfType<SensePanelItem>().Single(i => i.Name == "NewSMS0");
+                SensePanelItem item = Phone.Field<SensePanelMoreItem>(form, "_senseViewPanel").Children.OfType<SensePanelItem>().Single(i => i.Name == "NewSMS0");
                 Assert.Equal("Ann Lee: hello", item.PrimaryText + ": " + item.SecondaryText);
 
                 Phone.Answer("OK");
@@ -267,7 +262,7 @@ namespace RalraVan
         private static string Settings(SMSFilter form)
         {
             return string.Join(", ", new[] { "_senseSwitchFilter", "_senseNotificationEnabled", "_senseSilentMode", "_senseEnableQuickLaunchKey" }
-                .Select(field => Item<SensePanelCheckboxItem>(form, field))
+                .Select(field => Phone.Field<SensePanelCheckboxItem>(form, field))
                 .Select(i => i.PrimaryText + " " + i.Status + (i.Enabled ? "" : " (grey)")));
         }
 
@@ -314,7 +309,7 @@ namespace RalraVan
                 AddRule(form, "prize");
                 form.Close();
                 Assert.Equal(Sections, Phone.Shown(form));
-                Item<SensePanelTextboxItem>(form, "_senseCustomMessage").Text = "New SMS";
+                Phone.Field<SensePanelTextboxItem>(form, "_senseCustomMessage").Text = "New SMS";
 
                 Phone.Answer("No");
                 form.Close();
@@ -363,7 +358,7 @@ namespace RalraVan
             using (SMSFilter form = Phone.Open("pw"))
             {
                 Phone.Tap(form, "_senseSettings");
-                SensePanelTextboxItem box = Item<SensePanelTextboxItem>(form, "_senseCustomMessage");
+                SensePanelTextboxItem box = Phone.Field<SensePanelTextboxItem>(form, "_senseCustomMessage");
                 Phone.Field<SenseListControl>(form, "_senseListMain").Controls.Cast<Control>().Single(c => c.Bounds == box.ClientRectangle).Controls.OfType<TextBox>().Single().Focus();
                 Application.DoEvents();
                 int top = box.ClientRectangle.Top;
