@@ -769,7 +769,7 @@ namespace RalraVan
                     addFilter.SecondaryText = Common.ReadCustomText.GetString("T_CLICKTODELETE");
                     // The tag tells pi_OnClick which panel and which database list to delete from.
                     addFilter.Tag = "USER";   
-                    if(!_senseUserFilterPanel.Children.Contains(addFilter))
+                    if(!_senseUserFilterPanel.Children.Exists(item => item.Name == rule))
                     {
                         _senseUserFilterPanel.Children.Add(addFilter);
                         DBOPS.SenseFilterDB.AddContactFilter(rule);
@@ -787,7 +787,7 @@ namespace RalraVan
                     addFilter.PrimaryText = rule;
                     addFilter.SecondaryText = Common.ReadCustomText.GetString("T_CLICKTODELETE");
                     addFilter.Tag = "MESSAGE";
-                    if (!_senseMessageFilterPanel.Children.Contains(addFilter))
+                    if (!_senseMessageFilterPanel.Children.Exists(item => item.Name == rule))
                     {
                         _senseMessageFilterPanel.Children.Add(addFilter);
                         DBOPS.SenseFilterDB.AddMessageFilter(rule);
@@ -874,9 +874,9 @@ namespace RalraVan
         {
             Microsoft.WindowsMobile.Forms.ChooseContactDialog ccd = new Microsoft.WindowsMobile.Forms.ChooseContactDialog();
             ccd.RequiredProperties = new Microsoft.WindowsMobile.PocketOutlook.ContactProperty[1] {global::Microsoft.WindowsMobile.PocketOutlook.ContactProperty.FileAs };
+            ccd.AllowNewContactSelection = false;
             if (ccd.ShowDialog() == DialogResult.OK)
             {
-                ccd.AllowNewContactSelection = false;
                 string pn = ccd.SelectedContact.FileAs.ToString().Trim();
                 if (!string.IsNullOrEmpty(pn))
                 {
@@ -886,7 +886,7 @@ namespace RalraVan
                     addFilter.PrimaryText = pn;
                     addFilter.SecondaryText = Common.ReadCustomText.GetString("T_CLICKTODELETE");
                     addFilter.Tag = "USER";
-                    if (!_senseUserFilterPanel.Children.Contains(addFilter))
+                    if (!_senseUserFilterPanel.Children.Exists(item => item.Name == pn))
                     {
                         _senseUserFilterPanel.Children.Add(addFilter);
                         DBOPS.SenseFilterDB.AddContactFilter(pn);
