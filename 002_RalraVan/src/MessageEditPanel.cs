@@ -57,6 +57,7 @@ namespace RalraVan
 
             ReplySetting();
             form.ShowDialog();
+            form.Dispose();
 
             delete = IsDeleted;
         }
